@@ -1,0 +1,40 @@
+using System;
+using Boo.Lang;
+using UnityEngine;
+
+[Serializable]
+public class BattleEnergyCountDown : MonoBehaviour
+{
+	public UILabel myLabel;
+
+	[NonSerialized]
+	public static int i;
+
+	[NonSerialized]
+	public static int j;
+	
+	public BattleEnergyCountDown ()
+	{
+		
+	}
+	
+	/// <summary>
+	/// Shows m:ss up to 3000 seconds; anything longer shows 00:00. Example: 125 gives "2:05".
+	/// </summary>
+	public virtual void Update()
+	{
+		if (Timer.singleTon.timeToNextBattleEnergyPoint <= 3000)
+		{
+			BattleEnergyCountDown.i = (int)(Timer.singleTon.timeToNextBattleEnergyPoint / 60);
+			BattleEnergyCountDown.j = (int)(Timer.singleTon.timeToNextBattleEnergyPoint % 60);
+			this.myLabel.text = "" + BattleEnergyCountDown.i + ":" + BattleEnergyCountDown.j.ToString("00");
+		
+		}
+		else
+		{
+			this.myLabel.text = "00:00";
+		
+		}
+	}
+	
+}

@@ -1,0 +1,30 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class EnergyCounter : MonoBehaviour
+{
+	public UILabel myLabel;
+	
+	[NonSerialized]
+	public static float foo;
+	
+	[NonSerialized]
+	public static float foo2;
+	
+	public EnergyCounter ()
+	{
+		
+	}
+	
+	/// <summary>
+	/// Floors current and max energy for the label, e.g. 3.7 of 10 shows "3/10".
+	/// </summary>
+	public virtual void Update()
+	{
+		EnergyCounter.foo = Mathf.Floor((float)PlayerData.singleTon.playerEnergy);
+		EnergyCounter.foo2 = Mathf.Floor(PlayerData.singleTon.playerEnergyMax);
+		this.myLabel.text = string.Empty + EnergyCounter.foo + "/" + EnergyCounter.foo2;
+	}
+	
+}

@@ -1,0 +1,44 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class LineOfStars : MonoBehaviour
+{
+	public Transform myStar;
+
+	public float offset;
+	
+	public LineOfStars ()
+	{
+		
+	}
+	
+	/// <summary>
+	/// Clones the template star count times, centred on it. Example: 3 stars with offset 10 sit at
+	/// -10, 0 and +10. The template is then hidden, and a count of 0 or less creates nothing.
+	/// </summary>
+	public virtual void CreatStar(float count)
+	{
+		if (count > 0)
+		{
+			int i = 0;
+			while (i < count)
+			{
+				Transform transform = (Transform)UnityEngine.Object.Instantiate(this.myStar);
+				transform.parent = this.myStar.parent;
+				transform.localPosition = this.myStar.localPosition;
+				transform.localScale = this.myStar.localScale;
+				transform.gameObject.SetActive(true);
+				float x = transform.localPosition.x - ((count - 1f) * 0.5f * this.offset - i * this.offset);
+				Vector3 localPosition;
+				Vector3 vector = localPosition = transform.localPosition;
+				float x2;
+				vector.x = x2 = x;
+				transform.localPosition = (localPosition = vector);
+				i++;
+			}
+			this.myStar.gameObject.SetActive(false);
+		}
+	}
+	
+}

@@ -1,0 +1,122 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Daily stamina bonus with a midday and a night window; LingYou is true while one can be claimed.
+/// </summary>
+[System.Serializable]
+	public class deriveOil : MonoBehaviour
+	{
+		public    System.Collections.Hashtable Datas;
+		public    UILabel lable;
+		public    GameObject buttonLight;
+		public    GameObject huibutton;
+		public    GameObject youTong;
+		string str1;
+		string str2;
+		string str3;
+		string str4;
+		
+		bool LingYou;
+		
+		int middaySP;
+		int nightSP;
+		
+		string nightAndMidday;
+		
+		int ciShu;
+		public static  deriveOil myderiveOil;
+		
+		public virtual  void  Start (){
+			myderiveOil=this;
+			StartCoroutine(getOilTime());
+		}
+		
+		public virtual  void  buttonClick (){
+			if(LingYou){				
+				StartCoroutine(sendRequest());
+				// The button is disabled right away, before the request returns, so it cannot be
+				// sent twice.
+				whenFalse();
+			}
+		}
+		
+		public virtual  IEnumerator  getOilTime ()
+		{
+			
+			
+			WWWForm form = new WWWForm ();
+			
+			
+			 NetDataHash resultHash = new NetDataHash ();
+			yield return StartCoroutine(NetDatatransformer.singleTon.SendData("user/daily_sp/", form, resultHash, true));
+		 	if (resultHash.isValid) {
+				
+				Datas = resultHash.hash;
+				
+				
+				 System.Collections.Hashtable middayHash = Datas["midday"] as System.Collections.Hashtable;
+				
+				 System.Collections.Hashtable nightHash = Datas["night"] as System.Collections.Hashtable;
+				
+				// Only the first two characters of each time are kept for the label, so times must
+				// start with a two-digit hour.
+				str1 = (middayHash["start"] as string).Substring(0,2);
+				str2 = (middayHash["end"] as string).Substring(0,2);
+				str3 = (nightHash["start"] as string).Substring(0,2);
+				str4 = (nightHash["end"] as string).Substring(0,2);
+				middaySP = int.Parse (middayHash ["sp"] as string);
+				nightSP = int.Parse (nightHash ["sp"] as string);
+
+                lable.text = LocLang.GetLocString("yao_lingYou").Replace("{1}",str1).Replace("{2}",str2).Replace("{3}",str3).Replace("{4}",str4);
+				
+				// Midday is checked first; if both windows are open, midday is claimed.
+				if (bool.Parse (middayHash ["status"] as string)) {
+					LingYou = true;
+					nightAndMidday="midday";
+				}
+				else if (bool.Parse (nightHash ["status"] as string)) {
+					LingYou = true;
+					nightAndMidday="night";
+				}
+				
+				else
+				whenFalse();				
+
+			}
+		}
+		
+		public virtual  IEnumerator  sendRequest ()
+		{
+			// Nothing is sent once whenFalse has cleared the window name.
+			if(string.IsNullOrEmpty(nightAndMidday)) yield break;
+			WWWForm form = new WWWForm ();
+			 NetDataHash resultHash = new NetDataHash ();
+			
+			form.AddField ("time_type",nightAndMidday);
+			
+			
+			
+			yield return StartCoroutine(NetDatatransformer.singleTon.SendData("user/receive_sp/", form, resultHash, true));
+			// The warning is removed whatever the server replied.
+			WarningManager.RemoveWarning("daily_sp");
+			
+			
+		}
+		
+		
+		
+		
+		public virtual  void  whenFalse ()
+		{
+			LingYou=false;
+			
+			buttonLight.SetActive(false);
+			youTong.SetActive(false);
+			huibutton.SetActive (true);
+			nightAndMidday=string.Empty;
+		}
+		
+		public virtual  void  Main (){
+		}
+	}

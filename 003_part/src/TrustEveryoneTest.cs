@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class TrustEveryoneTest : MonoBehaviour
+{
+	private void Start()
+	{
+		TrustEveryoneBinding.TrustEveryone();
+	}
+}
