@@ -1,0 +1,49 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// The scene for each test: every object is cleared before it, and objects are built as a scene
+/// holds them, their fields filled before Awake.
+/// </summary>
+public abstract class World
+{
+    protected World()
+    {
+        Host.Clear();
+        Screen.width = 1080;
+        Screen.height = 1920;
+        Screen.orientation = ScreenOrientation.Portrait;
+        WarningManager.warningDic.Clear();
+    }
+
+    protected static T Make<T>(Action<T> fill = null) where T : Component
+    {
+        GameObject go = new GameObject(typeof(T).Name);
+        go.SetActive(false);
+        T c = go.AddComponent<T>();
+        if (fill != null) fill(c);
+        go.SetActive(true);
+        return c;
+    }
+
+    protected static UILabel Label()
+    {
+        return new GameObject("label").AddComponent<UILabel>();
+    }
+
+    protected static GameObject Group(bool active = true)
+    {
+        GameObject go = new GameObject("group");
+        go.SetActive(active);
+        return go;
+    }
+
+    protected static Host.JavaCall LastCall(string method)
+    {
+        return Host.javaCalls.LastOrDefault(c => c.method == method);
+    }
+}
