@@ -14,10 +14,15 @@ public abstract class World
     protected World()
     {
         Host.Clear();
+        Application.loadedLevelName = "Hangar";
         Screen.width = 1080;
         Screen.height = 1920;
         Screen.orientation = ScreenOrientation.Portrait;
         WarningManager.warningDic.Clear();
+        GlobalOption.langIndex = 0;
+        GlobalOption.playerFaction = 0;
+        StrengthenManager.needCloseCamera = false;
+        TurtManager.displaying = false;
     }
 
     protected static T Make<T>(Action<T> fill = null) where T : Component
