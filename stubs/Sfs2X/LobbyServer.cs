@@ -57,10 +57,9 @@ namespace Sfs2X
             sessions.TryGetValue(client, out User me);
             if (request is LoginRequest login)
             {
-                if (me != null) return;
                 foreach (User user in sessions.Values)
                 {
-                    if (user.Name == login.userName)
+                    if (user.Name == login.userName || me != null)
                     {
                         client.Queue(SFSEvent.LOGIN_ERROR, "errorMessage", "User " + login.userName + " already logged in", "errorCode", 6);
                         return;
