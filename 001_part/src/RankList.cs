@@ -9,7 +9,7 @@ using System.Collections;
 	public class RankList : MonoBehaviour
 	{
 		public static RankList singleTon;
-		public int curIndex;
+		public int curIndex = -1;
 		public int listPage;
 		public int lastPage;
 		public int endPage;
@@ -33,8 +33,8 @@ using System.Collections;
 		}
 
 		/// <summary>
-		/// Switching to the list already shown does nothing. Since curIndex starts at 0, the Start
-		/// call for index 0 returns at once unless curIndex was set otherwise.
+		/// Switching to the list already shown does nothing. curIndex starts at -1, so Start's call
+		/// loads list 0.
 		/// </summary>
 		public virtual  IEnumerator  GetPlayerRank ( int index  ){
 			if (curIndex == index) {

@@ -15,6 +15,7 @@ public class SFSLobbyEventListener : MonoBehaviour
 		// Registers this object as the receiver of the lobby binding's callbacks; the handlers
 		// below are reached through that registration.
 		SFSLobbyBinding.SetCallback(gameObject);
+		SFSLobbyBinding.Init(GlobalOption.lobbyServerAd, GlobalOption.lobbyServerPort);
 		// Kept across scene loads so the connection and the per-frame event pumping survive level
 		// changes.
 		UnityEngine.Object.DontDestroyOnLoad(gameObject);
