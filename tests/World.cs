@@ -27,12 +27,7 @@ public abstract class World
 
     protected static T Make<T>(Action<T> fill = null) where T : Component
     {
-        GameObject go = new GameObject(typeof(T).Name);
-        go.SetActive(false);
-        T c = go.AddComponent<T>();
-        if (fill != null) fill(c);
-        go.SetActive(true);
-        return c;
+        return LobbyScene.Make(fill);
     }
 
     protected static UILabel Label()
