@@ -67,7 +67,7 @@ public class UnitData
 			string[] array = null;
 			// The split ignores case, so "{PART}" also separates.
 			array = Regex.Split(str, "{part}", RegexOptions.IgnoreCase);
-			if (((Array)array).Length < 2)
+			if (((System.Array)array).Length < 2)
 			{
 
 			}
@@ -78,7 +78,7 @@ public class UnitData
 				try
 				{
 					num = 1;
-					for (; num < ((Array)array).Length; num++)
+					for (; num < ((System.Array)array).Length; num++)
 					{
 						EquipInstance equipInstance = new EquipInstance();
 						equipInstance.IntiDataFromString(array[num]);
@@ -427,12 +427,6 @@ public class UnitData
 			}
 			list = new List<EquipInstance>();
 			list.Add(this.myParts[partIndex]);
-			if (part != null)
-			{
-				// The new part is attached before the old one is detached, so a part put back in
-				// its own slot ends up with no unit.
-				part.SetUnit(this);
-			}
 			this.myParts[partIndex] = part;
 			num = 0;
 			while (num < list.Count)
@@ -442,6 +436,10 @@ public class UnitData
 					list[num].SetUnit((UnitData)null);
 				}
 				num++;
+			}
+			if (part != null)
+			{
+				part.SetUnit(this);
 			}
 			list2 = list;
 		}

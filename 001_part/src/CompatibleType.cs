@@ -1,0 +1,6 @@
+/// <summary>
+/// Which turrets a mount takes.
+/// </summary>
+public enum CompatibleType
+{
+}
