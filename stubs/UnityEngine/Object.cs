@@ -199,11 +199,6 @@ namespace UnityEngine
             set { owner.name = value; }
         }
 
-        public T GetComponent<T>() where T : class
-        {
-            return owner.GetComponent<T>();
-        }
-
         public void SendMessage(string methodName, object value)
         {
             owner.SendMessage(methodName, value);
