@@ -29,11 +29,11 @@ public class SceneTests : World
         rts.gameObject.SendMessage("BackFromSelectCommander");
         Assert.Equal("0100", shown());
         rts.gameObject.SendMessage("SelectDiffcult", 2);
-        rts.gameObject.SendMessage("SelectCommander", 0);
+        rts.gameObject.SendMessage("SelectCommander", 1);
         Assert.Equal("0011", shown());
         rts.gameObject.SendMessage("CloseCommanerConfirm");
         Assert.Equal("0010", shown());
-        rts.gameObject.SendMessage("SelectCommander", 0);
+        rts.gameObject.SendMessage("SelectCommander", 1);
         rts.gameObject.SendMessage("CommanderConfirm");
         Assert.Equal("MainGame", Application.loadedLevelName);
         Assert.Equal(199, GlobalOption.gameMode);
