@@ -34,7 +34,6 @@ public abstract class NetWorld : World, IDisposable
 		ChatManager.currentRoomName = null;
 		SFSLobbyEventListener.needJoinUnions.Clear();
 		UCSDKEventListener.dashabiButtonDisplaying = true;
-		TurtManager.displaying = false;
 		lobby = LobbyServer.Start("127.0.0.1", port, "TheLobby");
 		server = GameServer.Start(GlobalOption.masterServerAd);
 		LobbyScene.Managers();

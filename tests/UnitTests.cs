@@ -19,8 +19,6 @@ public abstract class GameWorld : World
         GameManager.singleTon = null;
         AudioManager.singleTon = null;
         MainCamera.singleTon = null;
-        GlobalOption.playerFaction = 0;
-        GlobalOption.langIndex = 0;
     }
 
     protected static UILabel[] Labels(int count)
