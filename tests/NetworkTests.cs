@@ -41,7 +41,7 @@ public class NetworkTests : NetWorld
 		Frames();
 		Assert.True(GlobalOption.udidFail);
 		GlobalOption.udidFail = false;
-		uc.gameObject.SendMessage("LoginFailed");
+		uc.SendMessage("LoginFailed", "");
 		Assert.True(GlobalOption.udidFail);
 	}
 
@@ -63,7 +63,7 @@ public class NetworkTests : NetWorld
 	{
 		UCSDKEventListener uc = Uc();
 		WarningManager.AddWarning("daily_sp");
-		uc.gameObject.SendMessage("LogOutSucceeded");
+		uc.SendMessage("LogOutSucceeded", "");
 		Assert.Null(PlayerData.singleTon);
 		Assert.Empty(WarningManager.warningDic);
 		Assert.Equal("Start", Application.loadedLevelName);

@@ -68,6 +68,8 @@ public class PluginTests : World
         Assert.Equal(new object[] { "http://127.0.0.1/news", 10, 20, 30, 40, 2, 0.5f, WebViewBinding.closePictureName }, call.args);
         WebViewBinding.Show(3);
         Assert.Equal(new object[] { "http://127.0.0.1/news", 10, 20, 30, 40, 3, 0.5f, WebViewBinding.closePictureName }, LastCall("WebViewShow").args);
+        Make<WebViewListener>().SendMessage("OnClosed", "");
+        Assert.Contains("==> WebView - OnClosed", Host.logs);
     }
 
     [Fact]
@@ -76,7 +78,8 @@ public class PluginTests : World
         Application.platform = RuntimePlatform.Android;
         Screen.orientation = ScreenOrientation.LandscapeRight;
         UCSDKBinding.Init(1, 2, 3, 4, true, false, true);
-        Make<UCSDKListener>().gameObject.name = "renamed";
+        UCSDKListener listener = Make<UCSDKListener>();
+        listener.gameObject.name = "renamed";
         UCSDKBinding.Login();
         UCSDKBinding.Pay("trade1", "0.01");
         UCSDKBinding.HideFloatButton();
@@ -86,6 +89,11 @@ public class PluginTests : World
         Assert.NotNull(LastCall("UCLogin"));
         Assert.Equal(new object[] { "trade1", "0.01" }, LastCall("UCPay").args);
         Assert.Equal(new object[] { false }, LastCall("UCShowFloatButton").args);
+        foreach (string callback in new[] { "LoginFailed", "LogOutSucceeded", "LeavePlatform" })
+        {
+            listener.SendMessage(callback, "");
+            Assert.Contains("==> UC - " + callback, Host.logs);
+        }
 
         Screen.orientation = ScreenOrientation.Portrait;
         UCSDKBinding.Init(1, 2, 3);

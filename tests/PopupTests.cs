@@ -73,11 +73,11 @@ public class PopupTests : World
         Host.Frame(0.02f);
         Assert.Equal(new object[] { "http://127.0.0.1/notice", 42, 345, 42, 408, 5, 0f }, LastCall("WebViewShow").args.Take(7));
 
-        popup.OnClosed();
+        popup.SendMessage("OnClosed", "");
+        Assert.False(popup.gameObject.activeSelf);
         popup.OnClosed();
         Assert.Single(Host.javaCalls, c => c.method == "WebViewClose");
         Assert.Equal(1, counter.taps);
-        Assert.False(popup.gameObject.activeSelf);
     }
 
     [Fact]
