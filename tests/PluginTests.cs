@@ -12,7 +12,8 @@ public class PluginTests : World
     {
         public List<string> got = new List<string>();
         void OnConnection(bool ok) { got.Add("OnConnection " + ok); }
-        void LoginSecceeded(string zone) { got.Add("LoginSecceeded " + zone); }
+        void OnConnectionLost(string reason) { got.Add("OnConnectionLost"); }
+        void LoginSecceeded(string zone) { got.Add("LoginSecceeded " + zone); SFSLobbyBinding.JoinRoom("TheLobby"); }
         void OnPublicMessage(string[] m) { got.Add("OnPublicMessage " + string.Join("|", m)); }
     }
 
@@ -30,7 +31,6 @@ public class PluginTests : World
             SFSLobbyBinding.ProcessEvents();
             Assert.True(SFSLobbyBinding.IsLoggedIn);
             Assert.Contains("LoginSecceeded Zone", cb.got);
-            SFSLobbyBinding.JoinRoom("TheLobby");
             SFSLobbyBinding.ProcessEvents();
             Assert.Equal(new[] { "TheLobby" }, SFSLobbyBinding.GetJoinedRoomNames());
 
@@ -42,6 +42,15 @@ public class PluginTests : World
             SFSLobbyBinding.ProcessEvents();
             Assert.Equal("TheLobby|bob|hello", string.Join("|", SFSLobbyBinding.GetPublicMessages("TheLobby", 0).Last()));
             Assert.Contains("OnPublicMessage TheLobby|bob|hello", cb.got);
+
+            server.Stop();
+            server = LobbyServer.Start("127.0.0.1", 9701, "TheLobby");
+            for (int frame = 0; frame < 4; frame++) SFSLobbyBinding.ProcessEvents();
+            Assert.Equal(new[] { "OnConnectionLost", "OnConnection True", "LoginSecceeded Zone" }, cb.got.Skip(3).Take(3));
+            Assert.Equal(new[] { "alice" }, SFSLobbyBinding.GetUserNames("TheLobby"));
+            SFSLobbyBinding.SendPublicMessage("back", "TheLobby");
+            SFSLobbyBinding.ProcessEvents();
+            Assert.Equal("OnPublicMessage TheLobby|alice|back", cb.got.Last());
 
             SFSLobbyBinding.Init("127.0.0.1", 9702);
             SFSLobbyBinding.ProcessEvents();

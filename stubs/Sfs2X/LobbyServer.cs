@@ -12,6 +12,7 @@ namespace Sfs2X
         private static readonly Dictionary<string, LobbyServer> started = new Dictionary<string, LobbyServer>();
         internal readonly List<Room> rooms = new List<Room>();
         private readonly Dictionary<SmartFox, User> sessions = new Dictionary<SmartFox, User>();
+        internal readonly List<SmartFox> clients = new List<SmartFox>();
         private readonly string address;
         private int lastUserId;
 
@@ -29,9 +30,11 @@ namespace Sfs2X
             return server;
         }
 
+        /// <summary>Stops answering and drops every connected client, which loses its connection.</summary>
         public void Stop()
         {
             started.Remove(address);
+            foreach (SmartFox client in clients.ToArray()) client.Lose("server stopped");
         }
 
         internal static LobbyServer Find(string host, int port)

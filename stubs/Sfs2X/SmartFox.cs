@@ -74,14 +74,29 @@ namespace Sfs2X
                 Queue("log" + LogLevel.DEBUG, "message", "Connection error: nothing answers at " + host + ":" + port);
                 Queue(SFSEvent.CONNECTION, "success", false);
             }
-            else Queue(SFSEvent.CONNECTION, "success", true);
+            else
+            {
+                server.clients.Add(this);
+                Queue(SFSEvent.CONNECTION, "success", true);
+            }
         }
 
         public void KillConnection()
         {
-            if (server != null) server.Drop(this);
+            if (server != null)
+            {
+                server.Drop(this);
+                server.clients.Remove(this);
+            }
             server = null;
             MySelf = null;
+        }
+
+        /// <summary>The server dropped this client: it is disconnected and told why at its next ProcessEvents.</summary>
+        internal void Lose(string reason)
+        {
+            KillConnection();
+            Queue(SFSEvent.CONNECTION_LOST, "reason", reason);
         }
 
         public void Send(IRequest request)
