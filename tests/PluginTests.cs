@@ -52,6 +52,11 @@ public class PluginTests : World
             SFSLobbyBinding.ProcessEvents();
             Assert.Equal("OnPublicMessage TheLobby|alice|back", cb.got.Last());
 
+            SFSLobbyBinding.Disconnect();
+            for (int frame = 0; frame < 2; frame++) SFSLobbyBinding.ProcessEvents();
+            Assert.Equal("OnConnectionLost", cb.got.Last());
+            Assert.False(SFSLobbyBinding.IsConnected);
+
             SFSLobbyBinding.Init("127.0.0.1", 9702);
             SFSLobbyBinding.ProcessEvents();
             Assert.Contains("OnConnection False", cb.got);

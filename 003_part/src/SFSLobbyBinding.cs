@@ -23,6 +23,7 @@ public class SFSLobbyBinding : MonoBehaviour
     private static string privateZone;
     private static bool needLogin = false;
     private static bool isLoggedIn = false;
+    private static bool needReconnect = false;
 
     public static bool isDebug = false;
     private static object messagesLocker = new object();
@@ -137,6 +138,7 @@ public class SFSLobbyBinding : MonoBehaviour
         privateServerPort = serverPort;
 
         privateMessageSum = messageSum;
+        needReconnect = true;
 
         smartFox.Connect(serverName, serverPort);
     }
@@ -145,6 +147,7 @@ public class SFSLobbyBinding : MonoBehaviour
     {
         if (smartFox != null)
         {
+            needReconnect = false;
             smartFox.KillConnection();
         }
     }
@@ -429,7 +432,10 @@ public class SFSLobbyBinding : MonoBehaviour
     {
         needLogin = isLoggedIn;
         isLoggedIn = false;
-        Init(privateServerName, privateServerPort);
+        if (needReconnect)
+        {
+            Init(privateServerName, privateServerPort);
+        }
         callbackObj.SendMessage("OnConnectionLost", (string)evt.Params["reason"], SendMessageOptions.DontRequireReceiver);
     }
 
@@ -503,7 +509,7 @@ public class SFSLobbyBinding : MonoBehaviour
             }
             else
             {
-                publicMessages.Add(room.Name, new List<string[]>());
+                publicMessages.Add(room.Name, new List<string[]> { newMessage });
             }
         }
 

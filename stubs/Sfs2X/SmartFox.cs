@@ -83,19 +83,17 @@ namespace Sfs2X
 
         public void KillConnection()
         {
-            if (server != null)
-            {
-                server.Drop(this);
-                server.clients.Remove(this);
-            }
-            server = null;
-            MySelf = null;
+            Lose("killed");
         }
 
-        /// <summary>The server dropped this client: it is disconnected and told why at its next ProcessEvents.</summary>
+        /// <summary>The connection ends: the client is disconnected and told why at its next ProcessEvents.</summary>
         internal void Lose(string reason)
         {
-            KillConnection();
+            if (server == null) return;
+            server.Drop(this);
+            server.clients.Remove(this);
+            server = null;
+            MySelf = null;
             Queue(SFSEvent.CONNECTION_LOST, "reason", reason);
         }
 
