@@ -100,9 +100,9 @@ public class UnitData
 					// A throw part-way leaves isValid false and keeps any parts already added.
 					return;
 				}
-				// At least two slots are needed, though slot 0 may still be null here;
+				// At least one slot is needed, though slot 0 may still be null here;
 				// ReCountUnitRawData then leaves the raw values at zero.
-				if (this.myParts.Count >= 2)
+				if (this.myParts.Count >= 1)
 				{
 					ReCountUnitRawData();
 					this.isValid = true;

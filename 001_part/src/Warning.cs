@@ -166,7 +166,7 @@ public class WarningManager : MonoBehaviour
 		}
 		OneWarning value = new OneWarning(index, removeKey, avalibelLevel, countDown, autoRemoveScene);
 		WarningManager.warningDic[index] = value;
-		if (countDown > 0.0)
+		if (countDown > 0.0 && !WarningManager.singleTon.warningsNeedCountDown.Contains(index))
 		{
 			WarningManager.singleTon.warningsNeedCountDown.Add(index);
 		}

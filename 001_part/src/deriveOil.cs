@@ -90,6 +90,7 @@ using System.Collections;
 		{
 			// Nothing is sent once whenFalse has cleared the window name.
 			if(string.IsNullOrEmpty(nightAndMidday)) yield break;
+			string window = nightAndMidday;
 			WWWForm form = new WWWForm ();
 			 NetDataHash resultHash = new NetDataHash ();
 			
@@ -98,8 +99,17 @@ using System.Collections;
 			
 			
 			yield return StartCoroutine(NetDatatransformer.singleTon.SendData("user/receive_sp/", form, resultHash, true));
-			// The warning is removed whatever the server replied.
-			WarningManager.RemoveWarning("daily_sp");
+			// The warning is removed once the server has replied; with no reply the button comes back
+			// so the claim can be sent again.
+			if (resultHash.isValid)
+				WarningManager.RemoveWarning("daily_sp");
+			else {
+				LingYou = true;
+				nightAndMidday = window;
+				buttonLight.SetActive(true);
+				youTong.SetActive(true);
+				huibutton.SetActive(false);
+			}
 			
 			
 		}
