@@ -33,7 +33,7 @@ public abstract class NetWorld : World, IDisposable
 		ChatManager.joiningUnionId = null;
 		ChatManager.currentRoomName = null;
 		SFSLobbyEventListener.needJoinUnions.Clear();
-		UCSDKEventListener.dashabiButtonDisplaying = true;
+		UCSDKEventListener.floatButtonDisplaying = true;
 		lobby = LobbyServer.Start("127.0.0.1", port, "TheLobby");
 		server = GameServer.Start(GlobalOption.masterServerAd);
 		LobbyScene.Managers();

@@ -21,8 +21,8 @@ public class PopupTests : World
             m.oneButtonTitle = Label();
             m.oneButtonContent = Label();
             m.oneButtonLabel = Label();
-            m.asshole = Group(false);
-            m.assholeLabel = Label();
+            m.spinner = Group(false);
+            m.spinnerLabel = Label();
         });
     }
 
@@ -43,16 +43,16 @@ public class PopupTests : World
         Assert.True(manager.oneButtonWindow.activeSelf);
         Assert.Equal("菊花", manager.oneButtonTitle.text);
         Assert.Equal("OK", manager.oneButtonLabel.text);
-        Assert.True(manager.asshole.activeSelf);
-        Assert.Equal("傻逼豆", manager.assholeLabel.text);
+        Assert.True(manager.spinner.activeSelf);
+        Assert.Equal("傻逼豆", manager.spinnerLabel.text);
 
         manager.gameObject.SendMessage("ButtonTap", "tapped");
         Assert.False(manager.oneButtonWindow.activeSelf);
         Assert.Contains("tapped", Host.logs);
         Host.Run(1.9f, 0.1f);
-        Assert.True(manager.asshole.activeSelf);
+        Assert.True(manager.spinner.activeSelf);
         Host.Run(0.2f, 0.1f);
-        Assert.False(manager.asshole.activeSelf);
+        Assert.False(manager.spinner.activeSelf);
     }
 
     [Fact]

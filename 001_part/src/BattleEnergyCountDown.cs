@@ -8,10 +8,10 @@ public class BattleEnergyCountDown : MonoBehaviour
 	public UILabel myLabel;
 
 	[NonSerialized]
-	public static int i;
+	public static int minutes;
 
 	[NonSerialized]
-	public static int j;
+	public static int seconds;
 	
 	public BattleEnergyCountDown ()
 	{
@@ -25,9 +25,9 @@ public class BattleEnergyCountDown : MonoBehaviour
 	{
 		if (Timer.singleTon.timeToNextBattleEnergyPoint <= 3000)
 		{
-			BattleEnergyCountDown.i = (int)(Timer.singleTon.timeToNextBattleEnergyPoint / 60);
-			BattleEnergyCountDown.j = (int)(Timer.singleTon.timeToNextBattleEnergyPoint % 60);
-			this.myLabel.text = "" + BattleEnergyCountDown.i + ":" + BattleEnergyCountDown.j.ToString("00");
+			BattleEnergyCountDown.minutes = (int)(Timer.singleTon.timeToNextBattleEnergyPoint / 60);
+			BattleEnergyCountDown.seconds = (int)(Timer.singleTon.timeToNextBattleEnergyPoint % 60);
+			this.myLabel.text = "" + BattleEnergyCountDown.minutes + ":" + BattleEnergyCountDown.seconds.ToString("00");
 		
 		}
 		else

@@ -7,10 +7,10 @@ public class BattleEnergyCounter : MonoBehaviour
 	public UILabel myLabel;
 	
 	[NonSerialized]
-	public static float foo;
+	public static float battleEnergy;
 	
 	[NonSerialized]
-	public static float foo2;
+	public static float battleEnergyMax;
 
 	public BattleEnergyCounter ()
 	{
@@ -22,9 +22,9 @@ public class BattleEnergyCounter : MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		BattleEnergyCounter.foo = Mathf.Floor((float)PlayerData.singleTon.playerBattleEnergy);
-		BattleEnergyCounter.foo2 = Mathf.Floor(PlayerData.singleTon.playerBattleEnergyMax);
-		this.myLabel.text = string.Empty + BattleEnergyCounter.foo + "/" + BattleEnergyCounter.foo2;
+		BattleEnergyCounter.battleEnergy = Mathf.Floor((float)PlayerData.singleTon.playerBattleEnergy);
+		BattleEnergyCounter.battleEnergyMax = Mathf.Floor(PlayerData.singleTon.playerBattleEnergyMax);
+		this.myLabel.text = string.Empty + BattleEnergyCounter.battleEnergy + "/" + BattleEnergyCounter.battleEnergyMax;
 	}
 	
 }

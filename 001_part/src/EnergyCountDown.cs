@@ -8,10 +8,10 @@ public class EnergyCountDown : MonoBehaviour
 	public UILabel myLabel;
 
 	[NonSerialized]
-	public static int i;
+	public static int minutes;
 
 	[NonSerialized]
-	public static int j;
+	public static int seconds;
 
 	public EnergyCountDown ()
 	{
@@ -25,9 +25,9 @@ public class EnergyCountDown : MonoBehaviour
 	{
 		if (Timer.singleTon.timeToNextEnergyPoint <= 3000)
 		{
-			EnergyCountDown.i = (int)(Timer.singleTon.timeToNextEnergyPoint / 60);
-			EnergyCountDown.j = (int)(Timer.singleTon.timeToNextEnergyPoint % 60);
-			this.myLabel.text = "" + EnergyCountDown.i + ":" + EnergyCountDown.j.ToString("00");
+			EnergyCountDown.minutes = (int)(Timer.singleTon.timeToNextEnergyPoint / 60);
+			EnergyCountDown.seconds = (int)(Timer.singleTon.timeToNextEnergyPoint % 60);
+			this.myLabel.text = "" + EnergyCountDown.minutes + ":" + EnergyCountDown.seconds.ToString("00");
 		
 		}
 		else

@@ -7,10 +7,10 @@ public class EnergyCounter : MonoBehaviour
 	public UILabel myLabel;
 	
 	[NonSerialized]
-	public static float foo;
+	public static float energy;
 	
 	[NonSerialized]
-	public static float foo2;
+	public static float energyMax;
 	
 	public EnergyCounter ()
 	{
@@ -22,9 +22,9 @@ public class EnergyCounter : MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		EnergyCounter.foo = Mathf.Floor((float)PlayerData.singleTon.playerEnergy);
-		EnergyCounter.foo2 = Mathf.Floor(PlayerData.singleTon.playerEnergyMax);
-		this.myLabel.text = string.Empty + EnergyCounter.foo + "/" + EnergyCounter.foo2;
+		EnergyCounter.energy = Mathf.Floor((float)PlayerData.singleTon.playerEnergy);
+		EnergyCounter.energyMax = Mathf.Floor(PlayerData.singleTon.playerEnergyMax);
+		this.myLabel.text = string.Empty + EnergyCounter.energy + "/" + EnergyCounter.energyMax;
 	}
 	
 }

@@ -24,17 +24,17 @@ public class LineOfStars : MonoBehaviour
 			int i = 0;
 			while (i < count)
 			{
-				Transform transform = (Transform)UnityEngine.Object.Instantiate(this.myStar);
-				transform.parent = this.myStar.parent;
-				transform.localPosition = this.myStar.localPosition;
-				transform.localScale = this.myStar.localScale;
-				transform.gameObject.SetActive(true);
-				float x = transform.localPosition.x - ((count - 1f) * 0.5f * this.offset - i * this.offset);
+				Transform star = (Transform)UnityEngine.Object.Instantiate(this.myStar);
+				star.parent = this.myStar.parent;
+				star.localPosition = this.myStar.localPosition;
+				star.localScale = this.myStar.localScale;
+				star.gameObject.SetActive(true);
+				float x = star.localPosition.x - ((count - 1f) * 0.5f * this.offset - i * this.offset);
 				Vector3 localPosition;
-				Vector3 vector = localPosition = transform.localPosition;
+				Vector3 vector = localPosition = star.localPosition;
 				float x2;
 				vector.x = x2 = x;
-				transform.localPosition = (localPosition = vector);
+				star.localPosition = (localPosition = vector);
 				i++;
 			}
 			this.myStar.gameObject.SetActive(false);

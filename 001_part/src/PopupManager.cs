@@ -12,8 +12,8 @@ public class PopupManager : MonoBehaviour
 	public UILabel oneButtonTitle;
 	public UILabel oneButtonContent;
 	public UILabel oneButtonLabel;
-	public GameObject asshole;
-	public UILabel assholeLabel;
+	public GameObject spinner;
+	public UILabel spinnerLabel;
 	public GameObject webviewPopup;
 	private GameObject openPopup;
 	private static GameObject callBackObj;
@@ -47,15 +47,15 @@ public class PopupManager : MonoBehaviour
 		singleTon.webviewPopup.SendMessage("Reflesh", text);
 	}
 
-	public static void CallAsshole(string text)
+	public static void CallSpinner(string text)
 	{
-		singleTon.assholeLabel.text = text;
-		singleTon.asshole.SetActive(true);
+		singleTon.spinnerLabel.text = text;
+		singleTon.spinner.SetActive(true);
 	}
 
-	public static void CancelAsshole()
+	public static void CancelSpinner()
 	{
-		singleTon.asshole.SetActive(false);
+		singleTon.spinner.SetActive(false);
 	}
 
 	public virtual void ButtonTap(string str)

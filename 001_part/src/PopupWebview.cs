@@ -47,9 +47,9 @@ public class PopupWebview : UnityEngine.MonoBehaviour
         if (myWindow)
         {
             float scaledY = myWindow.localScale.y * yRate;
-            UnityEngine.Vector3 tempVec32 = myWindow.localScale;
-            tempVec32.y = scaledY;
-            myWindow.localScale = tempVec32;
+            UnityEngine.Vector3 windowScale = myWindow.localScale;
+            windowScale.y = scaledY;
+            myWindow.localScale = windowScale;
         }
         // 42 px at 1080 width, 28 at 720.
         float girdSize = 42f * screenX / 1080;

@@ -38,12 +38,12 @@ public class PopupWebviewDeluxe : UnityEngine.MonoBehaviour
         else
             but1Label.text = string.Empty;
         // Page bounds follow the two scene anchors, projected to screen pixels.
-        UnityEngine.Vector2 tempVec29 = myCamera.WorldToScreenPoint(myLeftDownAnchor.position);
-        UnityEngine.Vector2 tempVec210 = myCamera.WorldToScreenPoint(myUpRightAnchor.position);
+        UnityEngine.Vector2 leftDown = myCamera.WorldToScreenPoint(myLeftDownAnchor.position);
+        UnityEngine.Vector2 upRight = myCamera.WorldToScreenPoint(myUpRightAnchor.position);
         yield return null;
         // Screen y grows upward, so the top offset is Screen.height minus the upper-right y: 1920
         // - 1700 = 220.
-        WebViewBinding.Show(tempStrs[0], (int)tempVec29.x, (int)(UnityEngine.Screen.height - tempVec210.y), (int)tempVec29.x, (int)tempVec29.y, 0);
+        WebViewBinding.Show(tempStrs[0], (int)leftDown.x, (int)(UnityEngine.Screen.height - upRight.y), (int)leftDown.x, (int)leftDown.y, 0);
     }
 
     public virtual void ChangeInfo(string text)

@@ -5,10 +5,10 @@ public class TestAssHole : UnityEngine.MonoBehaviour
     {
         PopupManager.CallPopupOneButton("菊花", "现在开始转菊花 2秒钟后自动停止菊花", "OK");
         PopupManager.SetCallBack(gameObject, "Tap");
-        PopupManager.CallAsshole("傻逼豆");
+        PopupManager.CallSpinner("傻逼豆");
         // The indicator stops after two seconds whether or not the popup was tapped.
         yield return new UnityEngine.WaitForSeconds(2f);
-        PopupManager.CancelAsshole();
+        PopupManager.CancelSpinner();
     }
 
     public virtual void Tap(string str)

@@ -6,7 +6,7 @@ using System.Collections;
 public class UCSDKEventListener : MonoBehaviour
 {
 	[System.NonSerialized]
-	public static bool dashabiButtonDisplaying = true;
+	public static bool floatButtonDisplaying = true;
 
 	// Values issued by the store platform; fill in before building.
 	private const int UcGameId = 0;
@@ -83,10 +83,10 @@ public class UCSDKEventListener : MonoBehaviour
 	{
 		// The float button is shown again after a level load once it has been hidden and player
 		// data exists.
-		if (!dashabiButtonDisplaying && PlayerData.singleTon != null)
+		if (!floatButtonDisplaying && PlayerData.singleTon != null)
 		{
 			UCSDKBinding.ShowFloatButton();
-			dashabiButtonDisplaying = true;
+			floatButtonDisplaying = true;
 		}
 	}
 
@@ -94,10 +94,10 @@ public class UCSDKEventListener : MonoBehaviour
 	{
 		// The float button is hidden in the Start and MainGame scenes and while TurtManager is
 		// displaying. The flag makes sure the hide call runs only once per change.
-		if (dashabiButtonDisplaying && (Application.loadedLevelName=="Start" || Application.loadedLevelName=="MainGame" || TurtManager.displaying))
+		if (floatButtonDisplaying && (Application.loadedLevelName=="Start" || Application.loadedLevelName=="MainGame" || TurtManager.displaying))
 		{
 			UCSDKBinding.HideFloatButton();
-			dashabiButtonDisplaying = false;
+			floatButtonDisplaying = false;
 		}
 	}
 

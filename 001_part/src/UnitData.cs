@@ -369,19 +369,19 @@ public class UnitData
 	/// </summary>
 	public virtual string ExportUnitData()
 	{
-		string a = myName;
-		int b;
-		b = default(int);
-		b = 0;
-		for (; b < myParts.Count; b++)
+		string text = myName;
+		int i;
+		i = default(int);
+		i = 0;
+		for (; i < myParts.Count; i++)
 		{
-			a += "{part}";
-			if (myParts[b] != null)
+			text += "{part}";
+			if (myParts[i] != null)
 			{
-				a += myParts[b].OutPutDataToString();
+				text += myParts[i].OutPutDataToString();
 			}
 		}
-		return a;
+		return text;
 	}
 	
 	public virtual string ExportPartIndexList()
@@ -474,11 +474,11 @@ public class UnitData
 	/// </summary>
 	public virtual string CalPropLite()
 	{
-		int a = 0;
-		int b = 0;
-		int c = 0;
-		float g = 0f;
-		int val = 0;
+		int hp = 0;
+		int dps = 0;
+		int cost = 0;
+		float totalBuildTime = 0f;
+		int battlePower = 0;
 		int j;
 		j = default(int);
 		string text = null;
@@ -489,25 +489,25 @@ public class UnitData
 			{
 				if (this.myParts[j].myBaseType.key == "Chassic")
 				{
-					a = (int)(a + this.myParts[j].GetProp("HP"));
+					hp = (int)(hp + this.myParts[j].GetProp("HP"));
 				}
 				else if (this.myParts[j].myBaseType.key == "Turret")
 				{
 					// A turret with zero or negative Dps adds nothing.
 					if (this.myParts[j].GetProp("Dps") > 0f)
 					{
-						b = (int)(b + this.myParts[j].GetProp("Dps"));
+						dps = (int)(dps + this.myParts[j].GetProp("Dps"));
 					}
 				}
-				c = (int)(c + this.myParts[j].GetProp("BuildCost"));
-				g += this.myParts[j].GetProp("BuildTime");
+				cost = (int)(cost + this.myParts[j].GetProp("BuildCost"));
+				totalBuildTime += this.myParts[j].GetProp("BuildTime");
 			}
 		}
-		val = this.ForceCalBattleRank();
-		text = LocLang.GetLocString("Unit_Hp") + "\n" + a + "{para}";
-		text += LocLang.GetLocString("Unit_Dps") + "\n" + b + "{para}";
-		text += LocLang.GetLocString("Unit_BattlePower") + "\n" + val + "{para}";
-		text += LocLang.GetLocString("Unit_Ip") + "\n" + c;
+		battlePower = this.ForceCalBattleRank();
+		text = LocLang.GetLocString("Unit_Hp") + "\n" + hp + "{para}";
+		text += LocLang.GetLocString("Unit_Dps") + "\n" + dps + "{para}";
+		text += LocLang.GetLocString("Unit_BattlePower") + "\n" + battlePower + "{para}";
+		text += LocLang.GetLocString("Unit_Ip") + "\n" + cost;
 		return text;
 	}
 	
@@ -548,8 +548,8 @@ public class UnitData
 	{
 		int result;
 		int num;
-		float num2;
-		float num3;
+		float dpsRate;
+		float hpRate;
 		if (!this.isValid)
 		{
 			result = 0;
@@ -566,10 +566,10 @@ public class UnitData
 				}
 			}
 			this.ReCountUnitRawData();
-			num2 = 1 + SupportManager.singleTon.GetPower(5);
-			num3 = 1 + SupportManager.singleTon.GetPower(6);
+			dpsRate = 1 + SupportManager.singleTon.GetPower(5);
+			hpRate = 1 + SupportManager.singleTon.GetPower(6);
 
-			num = (int)(rawHP * bpValueHP * num3 + rawDPS * bpValueDPS * num2);
+			num = (int)(rawHP * bpValueHP * hpRate + rawDPS * bpValueDPS * dpsRate);
 			result = num;
 		
 		}
@@ -594,9 +594,9 @@ public class UnitData
 				}
 			}
 			this.ReCountUnitRawData();
-			float num = 1f + SupportManager.singleTon.GetPower(5);
-			float num2 = 1f + SupportManager.singleTon.GetPower(6);
-		    result = (int)(rawHP * bpValueHP * num2 + rawDPS * bpValueDPS * num);
+			float dpsRate = 1f + SupportManager.singleTon.GetPower(5);
+			float hpRate = 1f + SupportManager.singleTon.GetPower(6);
+		    result = (int)(rawHP * bpValueHP * hpRate + rawDPS * bpValueDPS * dpsRate);
 		}
 		return result;
 	}

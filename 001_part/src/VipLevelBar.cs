@@ -7,21 +7,21 @@ using System;
 public class VipLevelBar : MonoBehaviour
 {
 	public UISprite mySprite;
-	private float foo1;
-	private float foo2;
+	private float expInLevel;
+	private float expOfLevel;
 
 	public virtual void  Update()
 	{
 		// The last index has no next threshold, so it shows full.
 		if (PlayerData.singleTon.playerVipLevel < PlayerData.singleTon.playerVipExpArray.Length - 1)
 		{
-			foo1 = PlayerData.singleTon.playerVipExp;
-			foo2 = PlayerData.singleTon.playerVipExpArray[PlayerData.singleTon.playerVipLevel + 1];
-			foo1 -= PlayerData.singleTon.playerVipExpArray[PlayerData.singleTon.playerVipLevel];
-			foo2 -= PlayerData.singleTon.playerVipExpArray[PlayerData.singleTon.playerVipLevel];
+			expInLevel = PlayerData.singleTon.playerVipExp;
+			expOfLevel = PlayerData.singleTon.playerVipExpArray[PlayerData.singleTon.playerVipLevel + 1];
+			expInLevel -= PlayerData.singleTon.playerVipExpArray[PlayerData.singleTon.playerVipLevel];
+			expOfLevel -= PlayerData.singleTon.playerVipExpArray[PlayerData.singleTon.playerVipLevel];
 			// Fill is progress within the current level band: thresholds 100 and 300 with exp 160
 			// give 60/200 = 0.3.
-			mySprite.fillAmount = foo1 / foo2;
+			mySprite.fillAmount = expInLevel / expOfLevel;
 		}
 		else
 		{

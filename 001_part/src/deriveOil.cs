@@ -12,10 +12,10 @@ using System.Collections;
 		public    GameObject buttonLight;
 		public    GameObject huibutton;
 		public    GameObject youTong;
-		string str1;
-		string str2;
-		string str3;
-		string str4;
+		string middayStart;
+		string middayEnd;
+		string nightStart;
+		string nightEnd;
 		
 		bool LingYou;
 		
@@ -61,14 +61,14 @@ using System.Collections;
 				
 				// Only the first two characters of each time are kept for the label, so times must
 				// start with a two-digit hour.
-				str1 = (middayHash["start"] as string).Substring(0,2);
-				str2 = (middayHash["end"] as string).Substring(0,2);
-				str3 = (nightHash["start"] as string).Substring(0,2);
-				str4 = (nightHash["end"] as string).Substring(0,2);
+				middayStart = (middayHash["start"] as string).Substring(0,2);
+				middayEnd = (middayHash["end"] as string).Substring(0,2);
+				nightStart = (nightHash["start"] as string).Substring(0,2);
+				nightEnd = (nightHash["end"] as string).Substring(0,2);
 				middaySP = int.Parse (middayHash ["sp"] as string);
 				nightSP = int.Parse (nightHash ["sp"] as string);
 
-                lable.text = LocLang.GetLocString("yao_lingYou").Replace("{1}",str1).Replace("{2}",str2).Replace("{3}",str3).Replace("{4}",str4);
+                lable.text = LocLang.GetLocString("yao_lingYou").Replace("{1}",middayStart).Replace("{2}",middayEnd).Replace("{3}",nightStart).Replace("{4}",nightEnd);
 				
 				// Midday is checked first; if both windows are open, midday is claimed.
 				if (bool.Parse (middayHash ["status"] as string)) {
