@@ -51,8 +51,7 @@ public class ChatManager : MonoBehaviour {
             if (SFSLobbyBinding.IsLoggedIn) {
                 int times = 1;
                 while (times < 10) {
-                    bool isContains;
-                    isContains = false;
+                    bool isContains = false;
                     string[] roomNames = SFSLobbyBinding.GetRoomNames();
                     for (int i = 0, j = roomNames.Length; i < j; i++) {
                         if (roomNames[i] == unionId) {

@@ -30,11 +30,9 @@ public class LineOfStars : MonoBehaviour
 				star.localScale = this.myStar.localScale;
 				star.gameObject.SetActive(true);
 				float x = star.localPosition.x - ((count - 1f) * 0.5f * this.offset - i * this.offset);
-				Vector3 localPosition;
-				Vector3 vector = localPosition = star.localPosition;
-				float x2;
-				vector.x = x2 = x;
-				star.localPosition = (localPosition = vector);
+				Vector3 localPosition = star.localPosition;
+				localPosition.x = x;
+				star.localPosition = localPosition;
 				i++;
 			}
 			this.myStar.gameObject.SetActive(false);

@@ -28,21 +28,17 @@ public class MoveForUIText : MonoBehaviour
 		this.myTF = base.transform;
 		this.textTF = this.myLabel.transform;
 		float x = this.textTF.localScale.x * this.myLabel.relativeSize.x * this.mul + this.std;
-		Vector3 localPosition;
-		Vector3 vector = localPosition = this.myTF.localPosition;
-		float x2;
-		vector.x = x2 = x;
-		this.myTF.localPosition = (localPosition = vector);
+		Vector3 localPosition = this.myTF.localPosition;
+		localPosition.x = x;
+		this.myTF.localPosition = localPosition;
 	}
 	
 	public virtual void Update()
 	{
 		float x = this.textTF.localScale.x * this.myLabel.relativeSize.x * this.mul + this.std;
-		Vector3 localPosition;
-		Vector3 vector = localPosition = this.myTF.localPosition;
-		float x2;
-		vector.x = x2 = x;
-		this.myTF.localPosition = (localPosition = vector);
+		Vector3 localPosition = this.myTF.localPosition;
+		localPosition.x = x;
+		this.myTF.localPosition = localPosition;
 	}
 	
 }

@@ -1,16 +1,15 @@
 using UnityEngine;
-using Boo.Lang.Runtime;
 using System;
 
 [Serializable]
 public class PlayerPortraitButton : MonoBehaviour
 {
-	public int myIndex = Convert.ToInt32(0);
+	public int myIndex = 0;
 	public UISprite myProtait = null;
 	public virtual void OnEnable()
 	{
 		// Sprite name is faction text then one-based index: faction 2, index 0 gives "21".
-		myProtait.spriteName = global::Boo.Lang.Runtime.RuntimeServices.op_Addition(global::Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, (object)GlobalOption.playerFaction), (object)(myIndex + 1));
+		myProtait.spriteName = string.Empty + GlobalOption.playerFaction + (myIndex + 1);
 	}
 
 	public virtual void OnClick()

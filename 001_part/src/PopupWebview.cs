@@ -38,8 +38,8 @@ public class PopupWebview : UnityEngine.MonoBehaviour
                 but1Label.text = tempStrs[1];
         else
             but1Label.text = string.Empty;
-        float screenX = (float)UnityEngine.Screen.width;
-        float screenY = (float)UnityEngine.Screen.height;
+        float screenX = UnityEngine.Screen.width;
+        float screenY = UnityEngine.Screen.height;
         // Measured against a 4:3 portrait base: 1080x1920 gives yRate 1.333 and topSide
         // (1920-1440)/2 = 240.
         float yRate = screenY / screenX / 1.3333334f;

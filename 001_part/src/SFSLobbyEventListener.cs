@@ -26,7 +26,7 @@ public class SFSLobbyEventListener : MonoBehaviour
 		if (result)
 			SFSLobbyBinding.Login(PlayerData.singleTon.playerId, string.Empty, "BasicExamples");
 		if (isDebug)
-			UnityEngine.Debug.Log("==> SFSLobby - OnConnection - result : " + (object)result);
+			UnityEngine.Debug.Log("==> SFSLobby - OnConnection - result : " + result);
 	}
 
 	public virtual void  OnConnectionLost( string reason  )
@@ -60,8 +60,7 @@ public class SFSLobbyEventListener : MonoBehaviour
 		IEnumerator unionEnumerator = UnityRuntimeServices.GetEnumerator(needJoinUnions);
 		while (unionEnumerator.MoveNext())
 		{
-			object item = (object)unionEnumerator.Current;
-			unionId = (string)item;
+			unionId = (string)unionEnumerator.Current;
 			SFSLobbyBinding.JoinRoom(unionId);
 		}
 	}
@@ -127,8 +126,7 @@ public class SFSLobbyEventListener : MonoBehaviour
 				IEnumerator messageEnumerator = UnityRuntimeServices.GetEnumerator(SFSLobbyBinding.GetPublicMessages(chatRoomType, 50));
 				while (messageEnumerator.MoveNext())
 				{
-					object item2 = (object)messageEnumerator.Current;
-					string[] s = (string[])item2;
+					string[] s = (string[])messageEnumerator.Current;
 					// Only messages in the form name{n}vip{n}text are shown. Entries with fewer
 					// than three parts or a vip value that is not an integer are skipped.
 					if (s[2].Contains("{n}"))

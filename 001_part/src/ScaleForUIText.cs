@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 
-#pragma warning disable 219
 #pragma warning disable 162
 
 [Serializable]
@@ -25,12 +24,12 @@ public class ScaleForUIText : MonoBehaviour
 
 		// Width is label scale times relative width times mul, plus std; e.g. 20*3*1+10 = 70. Y
 		// and Z keep their values.
-		Vector3 scale = myTF.localScale = new Vector3((textTF.localScale.x * myLabel.relativeSize.x * mul) + std, myTF.localScale.y, myTF.localScale.z);
+		myTF.localScale = new Vector3((textTF.localScale.x * myLabel.relativeSize.x * mul) + std, myTF.localScale.y, myTF.localScale.z);
 	}
 
 	public virtual void  Update()
 	{
-	Vector3 scale = myTF.localScale = new Vector3((textTF.localScale.x * myLabel.relativeSize.x * mul) + std, myTF.localScale.y, myTF.localScale.z);
+	myTF.localScale = new Vector3((textTF.localScale.x * myLabel.relativeSize.x * mul) + std, myTF.localScale.y, myTF.localScale.z);
 	}
     public virtual void Main() { }
 }

@@ -30,13 +30,13 @@ public class ShardSlot
 		if (myShardCount >= myShadeExchangeCount) {
 
 		    if(myShardType.myBaseEquipType == "Driver"){
-		            WarningManager.AddWarning ("shard2", string.Empty, 0, (double)0, string.Empty); 
+		            WarningManager.AddWarning ("shard2", string.Empty, 0, 0, string.Empty); 
 	        }
 		    else if(myShardType.myBaseEquipType == "Chassic"){
-		            WarningManager.AddWarning ("shard0", string.Empty, 0, (double)0, string.Empty); 
+		            WarningManager.AddWarning ("shard0", string.Empty, 0, 0, string.Empty); 
 	        }
 		    else{
-		            WarningManager.AddWarning ("shard1", string.Empty, 0, (double)0, string.Empty); 
+		            WarningManager.AddWarning ("shard1", string.Empty, 0, 0, string.Empty); 
 		    }
 		}
 	}

@@ -64,10 +64,9 @@ public class UnitData
 		}
 		else
 		{
-			string[] array = null;
 			// The split ignores case, so "{PART}" also separates.
-			array = Regex.Split(str, "{part}", RegexOptions.IgnoreCase);
-			if (((System.Array)array).Length < 2)
+			string[] array = Regex.Split(str, "{part}", RegexOptions.IgnoreCase);
+			if (array.Length < 2)
 			{
 
 			}
@@ -78,7 +77,7 @@ public class UnitData
 				try
 				{
 					num = 1;
-					for (; num < ((System.Array)array).Length; num++)
+					for (; num < array.Length; num++)
 					{
 						EquipInstance equipInstance = new EquipInstance();
 						equipInstance.IntiDataFromString(array[num]);
@@ -91,7 +90,7 @@ public class UnitData
 						{
 							// A part that fails to parse keeps its slot as null, so the indexes of
 							// the later parts stay the same.
-							this.myParts.Add((EquipInstance)null);
+							this.myParts.Add(null);
 						}
 					}
 				}
@@ -128,28 +127,27 @@ public class UnitData
 		else
 		{
 			this.myParts.Clear();
-			num = default(int);
 			num = 0;
 			// Seven slots are always made, but only slots 0 to 5 are ever filled here.
 			for (; num < 7; num++)
 			{
-				this.myParts.Add((EquipInstance)null);
+				this.myParts.Add(null);
 			}
 			if (partList != null)
 			{
-				if (hash.Contains((object)"c"))
+				if (hash.Contains("c"))
 				{
 					// The matched part is removed from partList, so one owned part can't be put on
 					// two units.
-					this.myParts[0] = ExtractAPartFromPartList(hash[(object)"c"] as string, partList);
+					this.myParts[0] = ExtractAPartFromPartList(hash["c"] as string, partList);
 					
 				}
 				num = 1;
 				for (; num < 6; num++)
 				{
-					if (hash.Contains((object)("" + num)))
+					if (hash.Contains("" + num))
 					{
-						this.myParts[num] = ExtractAPartFromPartList(hash[(object)("" + num)] as string, partList);
+						this.myParts[num] = ExtractAPartFromPartList(hash["" + num] as string, partList);
 					
 					}
 				}
@@ -157,16 +155,16 @@ public class UnitData
 			else
 			{
 				EquipInstance equipInstance = null;
-				if (hash.Contains((object)"c"))
+				if (hash.Contains("c"))
 				{
 					equipInstance = new EquipInstance();
 				    if (hash["c"].GetType() == typeof(Hashtable))
 				    {
-				        equipInstance.IntiDataFromWeb((string) null, hash["c"] as Hashtable);
+				        equipInstance.IntiDataFromWeb(null, hash["c"] as Hashtable);
 				    }
 				    else
 				    {
-                        equipInstance.IntiDataFromWeb((string)null, RandomEquipManager.singleTon.equipLibrary[hash["c"] as string] as Hashtable, true);
+                        equipInstance.IntiDataFromWeb(null, RandomEquipManager.singleTon.equipLibrary[hash["c"] as string] as Hashtable, true);
 				    }
 					
 					this.myParts[0] = equipInstance;
@@ -174,16 +172,16 @@ public class UnitData
 				num = 1;
 				for (; num < 6; num++)
 				{
-					if (hash.Contains((object)("" + num)))
+					if (hash.Contains("" + num))
 					{
 						equipInstance = new EquipInstance();
-						if (hash[(object)("" + num)].GetType() == typeof(Hashtable))
+						if (hash["" + num].GetType() == typeof(Hashtable))
 						{
-							equipInstance.IntiDataFromWeb((string)null, hash[(object)("" + num)] as Hashtable);
+							equipInstance.IntiDataFromWeb(null, hash["" + num] as Hashtable);
 						}
 						else
 						{
-							equipInstance.IntiDataFromWeb((string)null, RandomEquipManager.singleTon.equipLibrary[hash[(object)("" + num)] as string] as Hashtable, true);
+							equipInstance.IntiDataFromWeb(null, RandomEquipManager.singleTon.equipLibrary[hash["" + num] as string] as Hashtable, true);
 						}
 						this.myParts[num] = equipInstance;
 					}
@@ -201,9 +199,9 @@ public class UnitData
 				num++;
 			}
 			// An unknown "clr" key leaves the color mask as it was.
-			if (hash.Contains((object)"clr") && PlayerData.singleTon.ColorDic.ContainsKey(hash[(object)"clr"] as string))
+			if (hash.Contains("clr") && PlayerData.singleTon.ColorDic.ContainsKey(hash["clr"] as string))
 			{
-				this.myColorMask = PlayerData.singleTon.ColorDic[hash[(object)"clr"] as string];
+				this.myColorMask = PlayerData.singleTon.ColorDic[hash["clr"] as string];
 			}
 			return;
 		}
@@ -215,9 +213,8 @@ public class UnitData
 	/// </summary>
 	public virtual EquipInstance ExtractAPartFromPartList(string partID, List<EquipInstance> partList)
 	{
-        int num = default(int);
+        int num = 0;
         EquipInstance equipInstance = null;
-        num = 0;
         for (; num < partList.Count; num++)
         {
             if (partList[num].webId == partID)
@@ -237,7 +234,6 @@ public class UnitData
 	public virtual void ReCountUnitRawData()
 	{
 		int num;
-		num = default(int);
 		this.rawHP = 0f;
 		this.rawDPS = 0f;
 		this.myAddProp.Clear();
@@ -370,9 +366,7 @@ public class UnitData
 	public virtual string ExportUnitData()
 	{
 		string text = myName;
-		int i;
-		i = default(int);
-		i = 0;
+		int i = 0;
 		for (; i < myParts.Count; i++)
 		{
 			text += "{part}";
@@ -398,10 +392,7 @@ public class UnitData
 	{
 		
 		int num;
-		
-		num = default(int);
 		List<EquipInstance> list;
-		List<EquipInstance> list2;
 		if (partIndex == 0 && part == null)
 		{
 			this.isValid = false;
@@ -413,17 +404,16 @@ public class UnitData
 			{
 				if (list[num] != null)
 				{
-					list[num].SetUnit((UnitData)null);
+					list[num].SetUnit(null);
 				}
 				num++;
 			}
-			list2 = list;
 		}
 		else
 		{
 			while (this.myParts.Count < partIndex + 1)
 			{
-				this.myParts.Add((EquipInstance)null);
+				this.myParts.Add(null);
 			}
 			list = new List<EquipInstance>();
 			list.Add(this.myParts[partIndex]);
@@ -433,7 +423,7 @@ public class UnitData
 			{
 				if (list[num] != null)
 				{
-					list[num].SetUnit((UnitData)null);
+					list[num].SetUnit(null);
 				}
 				num++;
 			}
@@ -441,9 +431,8 @@ public class UnitData
 			{
 				part.SetUnit(this);
 			}
-			list2 = list;
 		}
-		return list2;
+		return list;
 	}
 	
 	/// <summary>
@@ -480,7 +469,6 @@ public class UnitData
 		float totalBuildTime = 0f;
 		int battlePower = 0;
 		int j;
-		j = default(int);
 		string text = null;
 		j = 0;
 		for (; j < this.myParts.Count; j++)
@@ -525,8 +513,6 @@ public class UnitData
 	{
 		int num;
 		int result = 0;
-		num = default(int);
-	
 		num = 0;
 		for (; num < this.myParts.Count; num++)
 		{
@@ -569,8 +555,7 @@ public class UnitData
 			dpsRate = 1 + SupportManager.singleTon.GetPower(5);
 			hpRate = 1 + SupportManager.singleTon.GetPower(6);
 
-			num = (int)(rawHP * bpValueHP * hpRate + rawDPS * bpValueDPS * dpsRate);
-			result = num;
+			result = (int)(rawHP * bpValueHP * hpRate + rawDPS * bpValueDPS * dpsRate);
 		
 		}
 		return result;
@@ -584,13 +569,12 @@ public class UnitData
 		int result;
 
 		{
-			result = default(int);
-			result = 0;
-			for (; result < this.myParts.Count; result++)
+			int num = 0;
+			for (; num < this.myParts.Count; num++)
 			{
-				if (this.myParts[result] != null)
+				if (this.myParts[num] != null)
 				{
-					this.myParts[result].SetUnit(this);
+					this.myParts[num].SetUnit(this);
 				}
 			}
 			this.ReCountUnitRawData();

@@ -27,13 +27,12 @@ public class OneWarning
 		this.removeKey = _removeKey;
 		this.avalibleLevel = _avalibleLevel;
 		this.remainTime = _remainTime;
-		OneWarning oneWarning = this;
 		object obj = _autoRemoveScene;
 		if (!(_autoRemoveScene is string))
 		{
 			obj = RuntimeServices.Coerce(obj, typeof(string));
 		}
-		oneWarning.autoRemoveScene = (string)obj;
+		this.autoRemoveScene = (string)obj;
 	}
 }
 [Serializable]
@@ -66,7 +65,7 @@ public class WarningManager : MonoBehaviour
 	/// </summary>
 	public virtual void Awake()
 	{
-		if (!(bool)singleTon)
+		if (!singleTon)
 		{
 			singleTon = this;
 			DontDestroyOnLoad(this.gameObject);
@@ -91,7 +90,7 @@ public class WarningManager : MonoBehaviour
 		{
 			if (WarningManager.warningDic.ContainsKey(this.warningsNeedCountDown[this.i]))
 			{
-				WarningManager.warningDic[this.warningsNeedCountDown[this.i]].remainTime -= (double)Timer.deltaRealTime;
+				WarningManager.warningDic[this.warningsNeedCountDown[this.i]].remainTime -= Timer.deltaRealTime;
 				if (WarningManager.warningDic[this.warningsNeedCountDown[this.i]].remainTime < 0.0)
 				{
 					if (WarningManager.warningDic[this.warningsNeedCountDown[this.i]].autoRemoveScene == Application.loadedLevelName)
@@ -197,7 +196,7 @@ public class WarningManager : MonoBehaviour
 	
 	public static bool CheckWarning(string index)
 	{
-		return (bool)PlayerData.singleTon && WarningManager.warningDic.ContainsKey(index) && PlayerData.singleTon.playerLevel >= WarningManager.warningDic[index].avalibleLevel && WarningManager.warningDic[index].remainTime <= 0.0;
+		return PlayerData.singleTon && WarningManager.warningDic.ContainsKey(index) && PlayerData.singleTon.playerLevel >= WarningManager.warningDic[index].avalibleLevel && WarningManager.warningDic[index].remainTime <= 0.0;
 	}
 	
 	/// <summary>

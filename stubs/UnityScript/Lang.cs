@@ -1,4 +1,4 @@
-// Stand-in for the UnityScript and Boo runtime (UnityScript.Lang, Boo.Lang, Boo.Lang.Runtime) that
+// Stand-in for the UnityScript and Boo runtime (UnityScript.Lang, Boo.Lang.Runtime) that
 // the scripts were compiled against: only the members they call.
 using System;
 using System.Collections;
@@ -48,23 +48,10 @@ namespace UnityScript.Lang
     }
 }
 
-namespace Boo.Lang
-{
-    /// <summary>Holds the namespace that the scripts name in their usings; nothing calls it.</summary>
-    public static class BooLangNamespace
-    {
-    }
-}
-
 namespace Boo.Lang.Runtime
 {
     public static class RuntimeServices
     {
-        public static string op_Addition(string lhs, object rhs)
-        {
-            return lhs + Convert.ToString(rhs, CultureInfo.InvariantCulture);
-        }
-
         public static object Coerce(object value, Type toType)
         {
             if (value == null || toType.IsInstanceOfType(value)) return value;
