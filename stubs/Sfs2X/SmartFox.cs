@@ -218,12 +218,11 @@ namespace Sfs2X.Requests
 
     public class LoginRequest : IRequest
     {
-        internal readonly string userName, password, zone;
+        internal readonly string userName, zone;
 
         public LoginRequest(string userName, string password, string zoneName)
         {
             this.userName = userName;
-            this.password = password;
             zone = zoneName;
         }
     }

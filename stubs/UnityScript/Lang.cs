@@ -15,12 +15,6 @@ namespace UnityScript.Lang
         public object this[int index]
         {
             get { return items[index]; }
-            set { items[index] = value; }
-        }
-
-        public int length
-        {
-            get { return items.Count; }
         }
 
         public void Add(object value)
